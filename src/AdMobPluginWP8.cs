@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty placeholder class with no members, fields or methods.
+/// </summary>
+public class AdMobPluginWP8
+{
+}

@@ -1,0 +1,78 @@
+using UnityEngine;
+
+public class SubtitleLogic : MyMgr
+{
+	private void Start()
+	{
+		// Starts fully transparent and invisible for the first second.
+		iTween.FadeTo(base.gameObject, iTween.Hash(new object[]
+		{
+			"amount",
+			0f,
+			"time",
+			0f
+		}));
+		this.delay(1f, delegate
+		{
+			this.Play();
+		});
+	}
+
+	public void Play()
+	{
+		// Fading, spinning and scaling all wait one more second, so they begin two seconds after
+		// Start.
+		iTween.FadeTo(base.gameObject, iTween.Hash(new object[]
+		{
+			"amount",
+			1f,
+			"time",
+			0.7f,
+			"delay",
+			1f
+		}));
+		// A spin of 1830 degrees is five full turns plus 30 degrees.
+		iTween.RotateTo(base.gameObject, iTween.Hash(new object[]
+		{
+			"z",
+			1830f,
+			"time",
+			1f,
+			"easetype",
+			iTween.EaseType.easeInOutExpo,
+			"delay",
+			1f
+		}));
+		iTween.ScaleFrom(base.gameObject, iTween.Hash(new object[]
+		{
+			"x",
+			10f,
+			"y",
+			10f,
+			"time",
+			1f,
+			"easetype",
+			iTween.EaseType.easeInOutExpo,
+			"delay",
+			1f
+		}));
+		// The shake comes at 1.9 s, near the end of the one second scale-in.
+		iTween.ShakePosition(Camera.main.gameObject, iTween.Hash(new object[]
+		{
+			"amount",
+			Vector3.one * 0.02f,
+			"time",
+			0.1f,
+			"delay",
+			1.9f
+		}));
+		this.delay(2f, delegate
+		{
+			// The splash is skipped unless the game is floating when the delay expires.
+			if (this.gameplay.gameState == GAMEPLAY_STATES.FLOATING)
+			{
+				this.splash.Splash(base.gameObject.transform, 0.3f, 0.5f);
+			}
+		});
+	}
+}
