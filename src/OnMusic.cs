@@ -4,8 +4,8 @@ public class OnMusic : OnOffSwitcher
 {
 	void Awake ()
 	{
-		// Empty handler: toggling music adds no behaviour beyond what the base switcher does.
 		action += delegate (bool x,bool instant) {
+			MyMono.Find<AudioSource>("music").mute = !x;
 		};
 	}
 }

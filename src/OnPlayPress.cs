@@ -49,6 +49,7 @@ public class OnPlayPress : MyMgr {
             pointsTxt.ShowText(-1);
 
             gameplay.gameState = GameplayLogic.State.READY;
+            ads.ShowAds();
         });
     }
 }

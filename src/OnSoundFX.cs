@@ -4,9 +4,10 @@ public class OnSoundFX : OnOffSwitcher
 {
 	void Awake ()
 	{
-		// Empty handler: toggling sound effects adds no behaviour beyond what the base switcher
-		// does.
 		action += delegate (bool x,bool instant) {
+			AudioSource music = MyMono.Find<AudioSource>("music");
+			foreach (AudioSource sound in FindObjectsOfType<AudioSource>())
+				if (sound != music) sound.mute = !x;
 		};
 	}
 }

@@ -47,9 +47,11 @@ public class ProgressLogic : MyMgr {
                 else
                     highScoreLine = "High Score: " + this.points.GetHighScore();
 
-                // Characters unlocked by pointsStep, capped at the highest index; 400 points or
-                // more adds bit 2, and each index i from 2 up adds bit 1<<i.
-                int repTotalPoints = this.points.GetTotalScore() / this.changeMgr.pointsStep;
+                // Characters unlocked as SelectChangeIcon counts them, one per full pointsStep plus
+                // one at 400, capped at the highest index; 400 points or more adds bit 2, and each
+                // index i from 2 up adds bit 1<<i.
+                int repTotalPoints = this.points.GetTotalScore() / this.changeMgr.pointsStep
+                    + (this.points.GetTotalScore() >= 400 ? 1 : 0);
                 repTotalPoints = Mathf.Min(this.changeMgr.CharactersCount(), repTotalPoints);
 
                 if (this.points.GetTotalScore() >= 400)

@@ -29,6 +29,27 @@ public class ShufflerLogic : MyMgr
         }
     }
 
+    /// <summary>
+    /// The first tap after READY starts the round; each tap in GO scores and adds time.
+    /// </summary>
+    void OnMouseDown()
+    {
+        if (OnTap.isConsumed()) return;
+        OnTap.consume();
+
+        if (this.gameplay.gameState == GameplayLogic.State.READY)
+        {
+            this.gameplay.gameState = GameplayLogic.State.GO;
+            this.howTo.ClearText();
+            this.SetEnabled(true);
+        }
+        if (this.gameplay.gameState == GameplayLogic.State.GO)
+        {
+            this.points.Up();
+            this.progress.UpTime();
+        }
+    }
+
     public void AdjustToStartPosition()
     {
         this.startedAdjustAt = Time.time;

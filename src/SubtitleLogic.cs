@@ -68,8 +68,8 @@ public class SubtitleLogic : MyMgr
 		}));
 		this.delay(2f, delegate
 		{
-			// The splash is skipped unless the game is floating when the delay expires.
-			if (this.gameplay.gameState == GAMEPLAY_STATES.FLOATING)
+			// The splash is skipped unless the game is still in its intro when the delay expires.
+			if (this.gameplay.gameState == GameplayLogic.State.INTRO)
 			{
 				this.splash.Splash(base.gameObject.transform, 0.3f, 0.5f);
 			}

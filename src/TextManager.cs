@@ -68,7 +68,7 @@ public class TextManager : MyMono {
 	/// </summary>
 	private Vector3 defaultPosition {
 		get {
-			if(isSpriteToText && spriteToText.snap != ItemSnapType.None) {
+			if(isSpriteToText && spriteToText.snap != SpriteAlign.Snap.NONE) {
 				return spriteToText.snappedPosition;
 			} else {
 				return _defaultPosition;

@@ -1,0 +1,111 @@
+// Stand-in for Unity's player loop (UnityEngine), which can't be had here: it holds the scene,
+// runs frames of simulated time and delivers taps. The host program builds the scene, then calls it.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static class Host
+	{
+		public const float step = 0.02f;
+		internal static List<GameObject> objects = new List<GameObject>();
+		internal static List<KeyValuePair<float, Object>> destroyAt = new List<KeyValuePair<float, Object>>();
+		internal static bool started;
+		private static GameObject tapped;
+
+		/// <summary>Empties the scene and turns the clock back, as a new start of the player does.</summary>
+		public static void Reset()
+		{
+			objects.Clear();
+			destroyAt.Clear();
+			started = false;
+			Time.time = Time.realtimeSinceStartup = Time.deltaTime = 0f;
+			Time.timeScale = 1f;
+			Time.frameCount = 0;
+			PlayerPrefs.Load();
+		}
+
+		/// <summary>Wakes the scene's objects in the order they were made: every Awake and OnEnable first.</summary>
+		public static void StartScene()
+		{
+			started = true;
+			foreach (GameObject go in objects.ToArray())
+			{
+				go.Wake();
+				foreach (AudioSource a in go.GetComponents<AudioSource>()) if (a.playOnAwake) a.Play();
+			}
+		}
+
+		/// <summary>A touch on the object: OnMouseDown reaches it only while it has an enabled Collider2D.</summary>
+		public static bool Tap(GameObject go)
+		{
+			bool reached = go != null && go.collider2D != null && go.collider2D.enabled && objects.Contains(go);
+			tapped = reached ? go : null;
+			Frame();
+			return reached;
+		}
+
+		public static void Run(float seconds)
+		{
+			for (int i = Mathf.RoundToInt(seconds / step); i > 0; i--) Frame();
+		}
+
+		public static void Frame()
+		{
+			Time.frameCount++;
+			Time.deltaTime = step * Time.timeScale;
+			Time.time += Time.deltaTime;
+			Time.realtimeSinceStartup += step;
+			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+			foreach (GameObject go in objects.ToArray()) scripts.AddRange(go.GetComponents<MonoBehaviour>());
+			foreach (MonoBehaviour m in scripts)
+				if (!m.started && !m.destroyed) { m.started = true; m.Call("Start"); }
+			if (tapped != null) tapped.SendMessage("OnMouseDown");
+			tapped = null;
+			foreach (MonoBehaviour m in scripts) if (!m.destroyed) m.Call("Update");
+			foreach (MonoBehaviour m in scripts) if (!m.destroyed) m.StepRoutines();
+			foreach (KeyValuePair<float, Object> d in destroyAt.ToArray())
+			{
+				if (d.Key > Time.time) continue;
+				destroyAt.Remove(d);
+				Remove(d.Value);
+			}
+		}
+
+		private static void Remove(Object obj)
+		{
+			obj.destroyed = true;
+			GameObject go = obj as GameObject;
+			if (go == null) { ((Component)obj).gameObject.components.Remove((Component)obj); return; }
+			objects.Remove(go);
+			foreach (Component c in go.components) c.destroyed = true;
+			if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
+			foreach (Transform child in go.transform.children.ToArray()) Remove(child.gameObject);
+		}
+	}
+
+	public static class Time
+	{
+		public static float time { get; internal set; }
+		public static float deltaTime { get; internal set; }
+		public static float realtimeSinceStartup { get; internal set; }
+		public static int frameCount { get; internal set; }
+		public static float timeScale = 1f;
+	}
+
+	public static class Screen
+	{
+		public static int width = 540;
+		public static int height = 960;
+	}
+
+	public static class Application
+	{
+		public static bool isEditor { get { return false; } }
+		public static bool isPlaying { get { return true; } }
+	}
+
+	public static class Debug
+	{
+		public static void Log(object message) { System.Console.WriteLine(message); }
+	}
+}
