@@ -106,6 +106,7 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log(object message) { System.Console.WriteLine(message); }
+		/// <summary>Prints the line behind the simulated time.</summary>
+		public static void Log(object message) { System.Console.WriteLine(Time.time.ToString("0.00") + " " + message); }
 	}
 }

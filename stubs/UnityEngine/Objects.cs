@@ -36,6 +36,12 @@ namespace UnityEngine
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float delay) { Host.destroyAt.Add(new KeyValuePair<float, Object>(Time.time + delay, obj)); }
 
+		public static T FindObjectOfType<T>() where T : Component
+		{
+			T[] all = FindObjectsOfType<T>();
+			return all.Length > 0 ? all[0] : null;
+		}
+
 		public static T[] FindObjectsOfType<T>() where T : Component
 		{
 			List<T> found = new List<T>();
