@@ -143,11 +143,17 @@ public class iTween : MonoBehaviour
 		}
 	}
 
+	/// <summary>The value at t, exactly the target at the end.</summary>
+	private Vector3 At(float t)
+	{
+		return t >= 1f ? to : from + (to - from) * t;
+	}
+
 	private void Apply(float t)
 	{
 		if (kind.StartsWith("move"))
 		{
-			Vector3 v = from + (to - from) * t;
+			Vector3 v = At(t);
 			if (!ToSpriteAlign) { transform.position = v; return; }
 			SpriteAlign align = GetComponent<SpriteAlign>();
 			align.position = v;
@@ -158,12 +164,12 @@ public class iTween : MonoBehaviour
 			foreach (Renderer r in GetComponentsInChildren<Renderer>())
 			{
 				Color c = r.material.color;
-				c.a = from.x + (to.x - from.x) * t;
+				c.a = At(t).x;
 				r.material.color = c;
 			}
 		}
-		else if (kind == "rotate") transform.localEulerAngles = from + (to - from) * t;
-		else if (kind == "scale") transform.localScale = from + (to - from) * t;
+		else if (kind == "rotate") transform.localEulerAngles = At(t);
+		else if (kind == "scale") transform.localScale = At(t);
 		else if (kind == "shake")
 		{
 			float left = 1f - t;

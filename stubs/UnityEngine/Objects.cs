@@ -203,20 +203,19 @@ namespace UnityEngine
 			public int frame;
 		}
 
+		private static Dictionary<KeyValuePair<Type, string>, MethodInfo> messages = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
+
 		internal void Call(string message)
 		{
-			for (Type t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+			KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(GetType(), message);
+			MethodInfo m;
+			if (!messages.TryGetValue(key, out m))
 			{
-				MethodInfo m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-				if (m != null) { m.Invoke(this, null); return; }
+				for (Type t = GetType(); m == null && t != typeof(MonoBehaviour); t = t.BaseType)
+					m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				messages[key] = m;
 			}
-		}
-
-		internal bool Has(string message)
-		{
-			for (Type t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-				if (t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) != null) return true;
-			return false;
+			if (m != null) m.Invoke(this, null);
 		}
 
 		internal void Wake()
