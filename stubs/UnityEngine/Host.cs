@@ -12,7 +12,7 @@ namespace UnityEngine
 		internal static bool started;
 		private static GameObject tapped;
 
-		/// <summary>Empties the scene and turns the clock back, as a new start of the player does.</summary>
+		/// <summary>Empties the scene and turns the clock back, as a new start of the player does; frames go on counting.</summary>
 		public static void Reset()
 		{
 			objects.Clear();
@@ -20,7 +20,6 @@ namespace UnityEngine
 			started = false;
 			Time.time = Time.realtimeSinceStartup = Time.deltaTime = 0f;
 			Time.timeScale = 1f;
-			Time.frameCount = 0;
 			PlayerPrefs.Load();
 		}
 
