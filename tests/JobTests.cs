@@ -13,13 +13,15 @@ public class JobTests
 			Assert.Equal(3f, Camera.main.GetComponent<PixelPerfect>().zoom);
 			Assert.Equal(1.6f, Camera.main.orthographicSize, 3);
 			Assert.Contains("sign-in asked", p.Log);
-			p.Wait(3f);
+			p.Wait(3.5f);
 			Assert.True(Play.Shown("(c) 2014 Example\nDevelopers"));
+			Assert.Equal(1830f, GameObject.Find("title").transform.localEulerAngles.z);
+			Assert.Contains("sound: poofSound(Clone)", p.Log);
 			Assert.True(Play.Find<TextManager>("playBtn").IsVisible());
 			Assert.True(Play.Find<TextManager>("changeBtn").IsVisible());
 			p.Wait(4f);
 			Assert.True(Play.Shown("music by Jordan Vale"));
-			p.Wait(3.9f);
+			p.Wait(3.4f);
 			Assert.NotNull(GameObject.Find("copyright"));
 			p.Wait(0.3f);
 			Assert.Null(GameObject.Find("copyright"));

@@ -195,24 +195,26 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void BannerIsHiddenEachTimeButRotatesOnlyAfterItsWindow()
+	public void BannerShowsAsARoundStartsIsHiddenEachTimeButRotatesOnlyAfterItsWindow()
 	{
 		using (Play p = new Play("rft=0"))
 		{
 			Ads ads = Play.Find<Ads>("ads");
 			ads.adFequency = 4f;
-			p.StartRound(0);
-			p.Wait(5f);
+			p.StartRound(1);
+			p.EndRound();
 			Assert.Contains("ads: SmartBanner loaded", p.Log);
-			ads.ShowAds();
+			Assert.DoesNotContain("SmartBanner shown", p.Log);
+			p.Tap("playBtn");
+			p.Wait(1.5f);
 			Assert.Contains("ads: SmartBanner shown", p.Log);
 			Assert.False(ads.HasReadyAd());
-			p.Wait(3f);
+			p.Wait(1f);
 			ads.ShowAds();
 			ads.HideAds();
 			Assert.Equal(1, p.Count("banner hidden"));
 			Assert.Equal(1, p.Count("Interstitial requested"));
-			p.Wait(1.5f);
+			p.Wait(3f);
 			ads.HideAds();
 			Assert.Equal(2, p.Count("banner hidden"));
 			p.Wait(4.1f);
