@@ -27,11 +27,7 @@ namespace UnityEngine
 		public static void StartScene()
 		{
 			started = true;
-			foreach (GameObject go in objects.ToArray())
-			{
-				go.Wake();
-				foreach (AudioSource a in go.GetComponents<AudioSource>()) if (a.playOnAwake) a.Play();
-			}
+			foreach (GameObject go in objects.ToArray()) go.Wake();
 		}
 
 		/// <summary>A touch on the object: OnMouseDown reaches it only while it has an enabled Collider2D.</summary>

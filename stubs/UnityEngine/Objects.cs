@@ -18,9 +18,11 @@ namespace UnityEngine
 			Dictionary<object, object> map = new Dictionary<object, object>();
 			GameObject clone = go.CloneTree(null, map);
 			clone.name = go.name + "(Clone)";
+			clone.transform.position = go.transform.position;
 			foreach (KeyValuePair<object, object> pair in map)
 				if (pair.Key is Component) ((Component)pair.Value).CopyFields((Component)pair.Key, map);
-			if (Host.started) clone.Wake();
+			if (Host.started)
+				foreach (object made in map.Values) if (made is GameObject) ((GameObject)made).Wake();
 			return original is GameObject ? clone : (Object)map[original];
 		}
 
@@ -122,7 +124,6 @@ namespace UnityEngine
 			GameObject clone = new GameObject(name);
 			map[this] = clone;
 			map[transform] = clone.transform;
-			clone.transform.CopyFields(transform, map);
 			clone.transform.parentTransform = parent;
 			if (parent != null) parent.children.Add(clone.transform);
 			foreach (Component c in components)
@@ -137,10 +138,11 @@ namespace UnityEngine
 			return clone;
 		}
 
+		/// <summary>Awake and OnEnable for each script, then the sounds that play on awake.</summary>
 		internal void Wake()
 		{
 			foreach (Component c in components.ToArray()) if (c is MonoBehaviour) ((MonoBehaviour)c).Wake();
-			foreach (Transform child in transform.children.ToArray()) child.gameObject.Wake();
+			foreach (AudioSource a in GetComponents<AudioSource>()) if (a.playOnAwake) a.Play();
 		}
 	}
 
