@@ -18,9 +18,9 @@ namespace UnityEngine
 			Dictionary<object, object> map = new Dictionary<object, object>();
 			GameObject clone = go.CloneTree(null, map);
 			clone.name = go.name + "(Clone)";
-			clone.transform.position = go.transform.position;
 			foreach (KeyValuePair<object, object> pair in map)
 				if (pair.Key is Component) ((Component)pair.Value).CopyFields((Component)pair.Key, map);
+			clone.transform.position = go.transform.position;
 			if (Host.started)
 				foreach (object made in map.Values) if (made is GameObject) ((GameObject)made).Wake();
 			return original is GameObject ? clone : (Object)map[original];
