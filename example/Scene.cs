@@ -159,25 +159,30 @@ public static class Scene
 		return go;
 	}
 
-	/// <summary>What a player would see: each visible text on screen with its words, the score and the time bar.</summary>
+	/// <summary>What a player would see and hear: each visible text on screen with its words, each other sprite, the score, the time bar and the music.</summary>
 	public static void Print()
 	{
 		foreach (TextMesh text in UnityEngine.Object.FindObjectsOfType<TextMesh>())
 			if (Shown(text.renderer, text.transform) && !string.IsNullOrEmpty(text.text))
 				Console.WriteLine("  \"" + text.text.Replace("\n", " / ") + "\" at " + On(text.transform));
 		TextPrinter score = UnityEngine.Object.FindObjectOfType<TextPrinter>();
+		foreach (SpriteRenderer sprite in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>())
+			if (Shown(sprite, sprite.transform) && sprite.name != "bar" && sprite.transform.parent != score.transform)
+				Console.WriteLine("  sprite " + sprite.sprite.name + " at " + On(sprite.transform));
 		string digits = "";
 		foreach (SpriteRenderer glyph in score.GetComponentsInChildren<SpriteRenderer>())
 			if (Shown(glyph, glyph.transform)) digits += (char)int.Parse(glyph.sprite.name.Substring(6));
 		if (digits != "") Console.WriteLine("  score " + digits + " at " + On(score.transform));
 		SpriteRenderer bar = MyMono.Find<SpriteRenderer>("bar");
 		if (Shown(bar, bar.transform)) Console.WriteLine("  time bar " + Mathf.RoundToInt(bar.transform.localScale.x * 100) + "% at " + On(bar.transform));
+		Console.WriteLine(MyMono.Find<AudioSource>("music").mute ? "  music muted" : "  music heard");
 	}
 
 	private static bool Shown(Renderer renderer, Transform at)
 	{
 		Vector3 p = Camera.main.WorldToScreenPoint(at.position);
-		return renderer.enabled && renderer.material.color.a > 0.05f && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
+		SpriteRenderer sprite = renderer as SpriteRenderer;
+		return renderer.enabled && renderer.material.color.a * (sprite != null ? sprite.color.a : 1f) > 0.05f && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
 	}
 
 	private static string On(Transform at)

@@ -179,6 +179,7 @@ public class JobTests
 	{
 		using (Play p = new Play("mhs=500"))
 		{
+			Assert.False(p.Tap("shareBtn"));
 			p.StartRound(1);
 			p.EndRound();
 			Assert.True(p.Tap("shareBtn"));

@@ -11,6 +11,7 @@ namespace UnityEngine
 		internal static List<KeyValuePair<float, Object>> destroyAt = new List<KeyValuePair<float, Object>>();
 		internal static bool started;
 		private static GameObject tapped;
+		private static bool reached;
 
 		/// <summary>Empties the scene and turns the clock back, as a new start of the player does; frames go on counting.</summary>
 		public static void Reset()
@@ -30,11 +31,10 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray()) go.Wake();
 		}
 
-		/// <summary>A touch on the object: OnMouseDown reaches it only while it has an enabled Collider2D.</summary>
+		/// <summary>A touch on the object in the next frame: after that frame's Start calls, OnMouseDown reaches it only while it has an enabled Collider2D.</summary>
 		public static bool Tap(GameObject go)
 		{
-			bool reached = go != null && go.collider2D != null && go.collider2D.enabled && objects.Contains(go);
-			tapped = reached ? go : null;
+			tapped = go;
 			Frame();
 			return reached;
 		}
@@ -54,7 +54,8 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray()) scripts.AddRange(go.GetComponents<MonoBehaviour>());
 			foreach (MonoBehaviour m in scripts)
 				if (!m.started && !m.destroyed) { m.started = true; m.Call("Start"); }
-			if (tapped != null) tapped.SendMessage("OnMouseDown");
+			reached = tapped != null && tapped.collider2D != null && tapped.collider2D.enabled && objects.Contains(tapped);
+			if (reached) tapped.SendMessage("OnMouseDown");
 			tapped = null;
 			foreach (MonoBehaviour m in scripts) if (!m.destroyed) m.Call("Update");
 			foreach (MonoBehaviour m in scripts) if (!m.destroyed) m.StepRoutines();
