@@ -51,12 +51,11 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += step;
 			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-			foreach (GameObject go in objects.ToArray()) scripts.AddRange(go.GetComponents<MonoBehaviour>());
-			foreach (MonoBehaviour m in scripts)
-				if (!m.started && !m.destroyed) { m.started = true; m.Call("Start"); }
+			StartNew(scripts);
 			reached = tapped != null && tapped.collider2D != null && tapped.collider2D.enabled && objects.Contains(tapped);
 			if (reached) tapped.SendMessage("OnMouseDown");
 			tapped = null;
+			while (StartNew(scripts)) { }
 			foreach (MonoBehaviour m in scripts) if (!m.destroyed) m.Call("Update");
 			foreach (MonoBehaviour m in scripts) if (!m.destroyed) m.StepRoutines();
 			foreach (KeyValuePair<float, Object> d in destroyAt.ToArray())
@@ -65,6 +64,18 @@ namespace UnityEngine
 				destroyAt.Remove(d);
 				Remove(d.Value);
 			}
+		}
+
+		/// <summary>Adds the scene's scripts that the list doesn't hold yet and starts them; false when there were none.</summary>
+		private static bool StartNew(List<MonoBehaviour> scripts)
+		{
+			HashSet<MonoBehaviour> known = new HashSet<MonoBehaviour>(scripts);
+			int count = scripts.Count;
+			foreach (GameObject go in objects.ToArray())
+				foreach (MonoBehaviour m in go.GetComponents<MonoBehaviour>()) if (known.Add(m)) scripts.Add(m);
+			for (int i = count; i < scripts.Count; i++)
+				if (!scripts[i].started && !scripts[i].destroyed) { scripts[i].started = true; scripts[i].Call("Start"); }
+			return scripts.Count > count;
 		}
 
 		private static void Remove(Object obj)
