@@ -24,7 +24,7 @@ public class PixelPerfectText : MyMgr {
         float characterSize = sizeCamera*2 / pixelHeight;
 		float height = 64f;
 
-        textMesh.characterSize = characterSize * Camera.main.orthographicSize / Mathf.Max(
+        textMesh.characterSize = characterSize / Mathf.Max(
 			this.transform.localScale.x, this.transform.localScale.y);
         textMesh.fontSize = (int)Mathf.Round(height / textMesh.characterSize);
 	}

@@ -70,7 +70,7 @@ public class ShufflerLogic : MyMgr
         {
             this.delay(1.2f, delegate()
             {
-                this.shufflerFloater.floatingEnabled = true;
+                this.shufflerFloater.floatingEnabled = this.state;
             });
         }
         else

@@ -41,15 +41,16 @@ public class SpriteAlign : MyMono
 
 	private void Start()
 	{
-		// Only re-runs the one-time placement in the editor if it was already marked done.
+		// In the editor a placement already marked done is cleared, so the one-time placement runs
+		// again.
 		if (Application.isEditor && this.onceDone)
 		{
 			this.onceDone = false;
-			if (this.once)
-			{
-				this.RefreshPosition(false);
-				this.onceDone = true;
-			}
+		}
+		if (this.once)
+		{
+			this.RefreshPosition(false);
+			this.onceDone = true;
 		}
 	}
 

@@ -222,6 +222,8 @@ public class TextManager : MyMono {
 				guiText.text = message;
 			} else if(textMesh != null) {
 				textMesh.text = message;
+			} else if(textPrinter != null) {
+				textPrinter.Set(message);
 			}
 			return true;
 		} else {

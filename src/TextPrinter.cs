@@ -118,6 +118,9 @@ public class TextPrinter : MyMgr {
 			initedDefaultPos = true;
 			defaultPos = transform.position;
 		}
+		// Custom kerning places the glyphs in world space, so the parent starts from its resting
+		// place.
+		transform.position = defaultPos;
 		ensureCapacity(value.Length);
 		int valueIndex = 0;
 

@@ -48,6 +48,11 @@ public class JobTests
 			Vector3 copyright = camera.WorldToScreenPoint(GameObject.Find("copyright").transform.position);
 			Assert.Equal(270f, copyright.x, 2);
 			Assert.Equal(76.8f, copyright.y, 2);
+			SpriteAlign once = new GameObject("once").AddComponent<SpriteAlign>();
+			once.position = new Vector2(0.5f, 0.25f);
+			once.once = true;
+			p.Wait(0.1f);
+			Assert.Equal(240f, camera.WorldToScreenPoint(once.transform.position).y, 2);
 			Assert.Equal(0.0124f, GameObject.Find("title").transform.localScale.x, 5);
 			Assert.Equal(Mathf.RoundToInt(64f / Play.Find<TextMesh>("title").characterSize), Play.Find<TextMesh>("title").fontSize);
 			Assert.True(camera.WorldToScreenPoint(GameObject.Find("rateBtn").transform.position).y < 0f);

@@ -169,6 +169,10 @@ public class RuleTests
 			TextManager play = Play.Find<TextManager>("playBtn");
 			play.ClearText();
 			Assert.False(p.Tap("playBtn"));
+
+			Play.Find<TextManager>("points").FlashText("42", 5f);
+			p.Wait(0.5f);
+			Assert.Equal("alpha_52", Play.Find<TextPrinter>("points").GetComponentsInChildren<SpriteRenderer>()[0].sprite.name);
 		}
 	}
 
@@ -191,6 +195,13 @@ public class RuleTests
 			Assert.Equal("alpha_55", glyphs[0].sprite.name);
 			Assert.False(glyphs[1].enabled);
 			Assert.Equal(centre - 0.04f, printer.transform.position.x, 4);
+			printer.customKerning = true;
+			printer.Set("10");
+			printer.Set("7");
+			Assert.Equal(centre, glyphs[0].transform.position.x, 4);
+			printer.Set("10");
+			Assert.Equal(centre - 0.02f, glyphs[0].transform.position.x, 4);
+			Assert.Equal(centre + 0.03f, glyphs[1].transform.position.x, 4);
 		}
 	}
 
