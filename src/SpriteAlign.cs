@@ -19,9 +19,9 @@ public class SpriteAlign : MyMono
 		Y
 	}
 
-	public SpriteAlign.Snap snap;
+	public Snap snap;
 
-	public SpriteAlign.Position consider;
+	public Position consider;
 
 	public Vector2 position;
 
@@ -75,43 +75,43 @@ public class SpriteAlign : MyMono
 		// Uses the sprite asset's local bounds, so the transform's scale and position are ignored
 		// here.
 		Bounds bounds = this.spriteRenderer.sprite.bounds;
-		if (this.snap == SpriteAlign.Snap.RIGHT)
+		if (this.snap == Snap.RIGHT)
 		{
 			// Gap from the right edge in pixels: screen width minus the sprite's right extent and
 			// half the offset, both times zoom and 100 pixels per unit. With width 800, zoom 2,
 			// extent 0.5 and offset 0, this gives 800 - 100 = 700, stored as 0.875 of the width.
-			float num = (float)Screen.width - this.pixelPerfect.zoom * (bounds.min + bounds.size).x * 100f - this.pixelPerfect.zoom * (this.position.x / 2f) * 100f;
-			this.snappedPosition.x = num / (float)Screen.width;
+			float screenX = Screen.width - this.pixelPerfect.zoom * (bounds.min + bounds.size).x * 100f - this.pixelPerfect.zoom * (this.position.x / 2f) * 100f;
+			this.snappedPosition.x = screenX / Screen.width;
 			if (snapCoords)
 			{
 				this.snappedPosition.x = this.RoundToNearestPixel(this.snappedPosition.x);
 			}
 		}
-		else if (this.snap == SpriteAlign.Snap.LEFT)
+		else if (this.snap == Snap.LEFT)
 		{
 			// Same as RIGHT but measured from the left edge, so the screen width is not
 			// subtracted.
-			float num2 = this.pixelPerfect.zoom * (bounds.min + bounds.size).x * 100f - this.pixelPerfect.zoom * (this.position.x / 2f) * 100f;
-			this.snappedPosition.x = num2 / (float)Screen.width;
+			float screenX = this.pixelPerfect.zoom * (bounds.min + bounds.size).x * 100f - this.pixelPerfect.zoom * (this.position.x / 2f) * 100f;
+			this.snappedPosition.x = screenX / Screen.width;
 			if (snapCoords)
 			{
 				this.snappedPosition.x = this.RoundToNearestPixel(this.snappedPosition.x);
 			}
 		}
-		else if (this.snap == SpriteAlign.Snap.TOP)
+		else if (this.snap == Snap.TOP)
 		{
 			// Vertical twin of RIGHT, measured down from the top using the height.
-			float num3 = (float)Screen.height - this.pixelPerfect.zoom * (bounds.min + bounds.size).y * 100f - this.pixelPerfect.zoom * (this.position.y / 2f) * 100f;
-			this.snappedPosition.y = num3 / (float)Screen.height;
+			float screenY = Screen.height - this.pixelPerfect.zoom * (bounds.min + bounds.size).y * 100f - this.pixelPerfect.zoom * (this.position.y / 2f) * 100f;
+			this.snappedPosition.y = screenY / Screen.height;
 			if (snapCoords)
 			{
 				this.snappedPosition.y = this.RoundToNearestPixel(this.snappedPosition.y);
 			}
 		}
-		else if (this.snap == SpriteAlign.Snap.BOTTOM)
+		else if (this.snap == Snap.BOTTOM)
 		{
-			float num4 = this.pixelPerfect.zoom * (bounds.min + bounds.size).y * 100f - this.pixelPerfect.zoom * (this.position.y / 2f) * 100f;
-			this.snappedPosition.y = num4 / (float)Screen.height;
+			float screenY = this.pixelPerfect.zoom * (bounds.min + bounds.size).y * 100f - this.pixelPerfect.zoom * (this.position.y / 2f) * 100f;
+			this.snappedPosition.y = screenY / Screen.height;
 			if (snapCoords)
 			{
 				this.snappedPosition.y = this.RoundToNearestPixel(this.snappedPosition.y);
@@ -128,37 +128,37 @@ public class SpriteAlign : MyMono
 		Vector2 result;
 		if (this.spriteRenderer != null)
 		{
-			result = (Vector2)this.spriteRenderer.bounds.size;
+			result = this.spriteRenderer.bounds.size;
 		}
 		else
 		{
-			SpriteRenderer spriteRenderer = null;
-			SpriteRenderer spriteRenderer2 = null;
-			SpriteRenderer spriteRenderer3 = null;
-			SpriteRenderer spriteRenderer4 = null;
-			foreach (SpriteRenderer spriteRenderer5 in base.GetComponentsInChildren<SpriteRenderer>())
+			SpriteRenderer leftmost = null;
+			SpriteRenderer rightmost = null;
+			SpriteRenderer topmost = null;
+			SpriteRenderer bottommost = null;
+			foreach (SpriteRenderer child in this.GetComponentsInChildren<SpriteRenderer>())
 			{
 				// Picks children by transform position rather than bounds edges, so a wide child
 				// that is not the leftmost by pivot is measured wrongly.
-				if (spriteRenderer == null || spriteRenderer.gameObject.transform.position.x > spriteRenderer5.gameObject.transform.position.x)
+				if (leftmost == null || leftmost.gameObject.transform.position.x > child.gameObject.transform.position.x)
 				{
-					spriteRenderer = spriteRenderer5;
+					leftmost = child;
 				}
-				if (spriteRenderer2 == null || spriteRenderer2.gameObject.transform.position.x < spriteRenderer5.gameObject.transform.position.x)
+				if (rightmost == null || rightmost.gameObject.transform.position.x < child.gameObject.transform.position.x)
 				{
-					spriteRenderer2 = spriteRenderer5;
+					rightmost = child;
 				}
-				if (spriteRenderer3 == null || spriteRenderer3.gameObject.transform.position.y < spriteRenderer5.gameObject.transform.position.y)
+				if (topmost == null || topmost.gameObject.transform.position.y < child.gameObject.transform.position.y)
 				{
-					spriteRenderer3 = spriteRenderer5;
+					topmost = child;
 				}
-				if (spriteRenderer4 == null || spriteRenderer4.gameObject.transform.position.y > spriteRenderer5.gameObject.transform.position.y)
+				if (bottommost == null || bottommost.gameObject.transform.position.y > child.gameObject.transform.position.y)
 				{
-					spriteRenderer4 = spriteRenderer5;
+					bottommost = child;
 				}
 			}
-			result.x = spriteRenderer2.bounds.max.x - spriteRenderer.bounds.min.x;
-			result.y = spriteRenderer3.bounds.max.y - spriteRenderer4.bounds.min.y;
+			result.x = rightmost.bounds.max.x - leftmost.bounds.min.x;
+			result.y = topmost.bounds.max.y - bottommost.bounds.min.y;
 		}
 		return result;
 	}
@@ -170,57 +170,56 @@ public class SpriteAlign : MyMono
 		if (this.position != this.lastPosition)
 		{
 			this.lastPosition = this.position;
-			float num = (float)Mathf.FloorToInt((float)Screen.width * this.position.x);
-			float num2 = (float)Mathf.FloorToInt((float)Screen.height * this.position.y);
-			if (this.snap != SpriteAlign.Snap.NONE)
+			float screenX = Mathf.FloorToInt(Screen.width * this.position.x);
+			float screenY = Mathf.FloorToInt(Screen.height * this.position.y);
+			if (this.snap != Snap.NONE)
 			{
-				bool flag = false;
-				// flag is assigned only when snapDone is already true, so outside play mode the
+				bool editing = false;
+				// editing is assigned only when snapDone is already true, so outside play mode the
 				// snap is recomputed on every change, while in play mode it applies once.
-				if (!this.snapDone || (flag = !Application.isPlaying))
+				if (!this.snapDone || (editing = !Application.isPlaying))
 				{
-					if (flag)
+					if (editing)
 					{
 						this.RefreshSnap(snapCoords);
 					}
 					this.snapDone = true;
-					if (this.snap == SpriteAlign.Snap.LEFT || this.snap == SpriteAlign.Snap.RIGHT)
+					if (this.snap == Snap.LEFT || this.snap == Snap.RIGHT)
 					{
 						// The snapped fraction replaces the raw position only on the snapped axis.
-						num = (float)Mathf.FloorToInt(this.snappedPosition.x * (float)Screen.width);
+						screenX = Mathf.FloorToInt(this.snappedPosition.x * Screen.width);
 					}
-					if (this.snap == SpriteAlign.Snap.TOP || this.snap == SpriteAlign.Snap.BOTTOM)
+					if (this.snap == Snap.TOP || this.snap == Snap.BOTTOM)
 					{
-						num2 = (float)Mathf.FloorToInt(this.snappedPosition.y * (float)Screen.height);
+						screenY = Mathf.FloorToInt(this.snappedPosition.y * Screen.height);
 					}
 				}
 			}
-			Vector3 vector = this.screenToWorld(num, num2, 0f);
-			vector.z = base.transform.position.z;
-			SpriteAlign.Position position = this.consider;
-			if (position != SpriteAlign.Position.X)
+			Vector3 world = this.screenToWorld(screenX, screenY, 0f);
+			world.z = this.transform.position.z;
+			if (this.consider != Position.X)
 			{
-				if (position == SpriteAlign.Position.Y)
+				if (this.consider == Position.Y)
 				{
 					// A snapped axis is kept even when consider would otherwise hold it fixed.
-					if (this.snap != SpriteAlign.Snap.RIGHT && this.snap != SpriteAlign.Snap.LEFT)
+					if (this.snap != Snap.RIGHT && this.snap != Snap.LEFT)
 					{
-						vector.x = base.transform.position.x;
+						world.x = this.transform.position.x;
 					}
 				}
 			}
-			else if (this.snap != SpriteAlign.Snap.TOP && this.snap != SpriteAlign.Snap.BOTTOM)
+			else if (this.snap != Snap.TOP && this.snap != Snap.BOTTOM)
 			{
-				vector.y = base.transform.position.y;
+				world.y = this.transform.position.y;
 			}
 			if (snapCoords)
 			{
-				vector.x = this.RoundToNearestPixel(vector.x);
-				vector.y = this.RoundToNearestPixel(vector.y);
+				world.x = this.RoundToNearestPixel(world.x);
+				world.y = this.RoundToNearestPixel(world.y);
 				// Rounds to 0.01 units, one pixel at 100 pixels per unit.
-				vector.z = this.RoundToNearestPixel(vector.z);
+				world.z = this.RoundToNearestPixel(world.z);
 			}
-			base.transform.position = vector;
+			this.transform.position = world;
 		}
 	}
 
@@ -235,15 +234,13 @@ public class SpriteAlign : MyMono
 	public Vector3 Align(Vector3 val)
 	{
 		// Round trip through screen space; it returns the input unchanged apart from float error.
-		Vector3 position = Camera.main.WorldToScreenPoint(val);
-		Vector3 result = Camera.main.ScreenToWorldPoint(position);
-		return result;
+		return Camera.main.ScreenToWorldPoint(Camera.main.WorldToScreenPoint(val));
 	}
 
 	public float RoundToNearestPixel(float unityUnits)
 	{
-		float num = unityUnits * 100f;
-		num = (float)Mathf.RoundToInt(num);
-		return num / 100f;
+		float pixels = unityUnits * 100f;
+		pixels = Mathf.RoundToInt(pixels);
+		return pixels / 100f;
 	}
 }
