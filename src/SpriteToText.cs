@@ -10,7 +10,7 @@ public class SpriteToText : MyMono
 		Y
 	}
 
-	public SpriteToText.Position consider;
+	public Position consider;
 
 	public Vector2 position;
 
@@ -35,22 +35,21 @@ public class SpriteToText : MyMono
 		if (this.position != this.lastPosition)
 		{
 			this.lastPosition = this.position;
-			Vector3 vector = this.screenPcToWorld(this.position.x, this.position.y, 0f);
-			vector.z = base.transform.position.z;
-			SpriteToText.Position position = this.consider;
-			if (position != SpriteToText.Position.X)
+			Vector3 world = this.screenPcToWorld(this.position.x, this.position.y, 0f);
+			world.z = this.transform.position.z;
+			if (this.consider != Position.X)
 			{
-				if (position == SpriteToText.Position.Y)
+				if (this.consider == Position.Y)
 				{
 					// consider Y keeps x from the transform, and X keeps y; XY overwrites both.
-					vector.x = base.transform.position.x;
+					world.x = this.transform.position.x;
 				}
 			}
 			else
 			{
-				vector.y = base.transform.position.y;
+				world.y = this.transform.position.y;
 			}
-			base.transform.position = vector;
+			this.transform.position = world;
 		}
 	}
 

@@ -5,13 +5,12 @@ public class SubtitleLogic : MyMgr
 	private void Start()
 	{
 		// Starts fully transparent and invisible for the first second.
-		iTween.FadeTo(base.gameObject, iTween.Hash(new object[]
-		{
+		iTween.FadeTo(this.gameObject, iTween.Hash(
 			"amount",
 			0f,
 			"time",
 			0f
-		}));
+		));
 		this.delay(1f, delegate
 		{
 			this.Play();
@@ -22,18 +21,16 @@ public class SubtitleLogic : MyMgr
 	{
 		// Fading, spinning and scaling all wait one more second, so they begin two seconds after
 		// Start.
-		iTween.FadeTo(base.gameObject, iTween.Hash(new object[]
-		{
+		iTween.FadeTo(this.gameObject, iTween.Hash(
 			"amount",
 			1f,
 			"time",
 			0.7f,
 			"delay",
 			1f
-		}));
+		));
 		// A spin of 1830 degrees is five full turns plus 30 degrees.
-		iTween.RotateTo(base.gameObject, iTween.Hash(new object[]
-		{
+		iTween.RotateTo(this.gameObject, iTween.Hash(
 			"z",
 			1830f,
 			"time",
@@ -42,9 +39,8 @@ public class SubtitleLogic : MyMgr
 			iTween.EaseType.easeInOutExpo,
 			"delay",
 			1f
-		}));
-		iTween.ScaleFrom(base.gameObject, iTween.Hash(new object[]
-		{
+		));
+		iTween.ScaleFrom(this.gameObject, iTween.Hash(
 			"x",
 			10f,
 			"y",
@@ -55,23 +51,22 @@ public class SubtitleLogic : MyMgr
 			iTween.EaseType.easeInOutExpo,
 			"delay",
 			1f
-		}));
+		));
 		// The shake comes at 1.9 s, near the end of the one second scale-in.
-		iTween.ShakePosition(Camera.main.gameObject, iTween.Hash(new object[]
-		{
+		iTween.ShakePosition(Camera.main.gameObject, iTween.Hash(
 			"amount",
 			Vector3.one * 0.02f,
 			"time",
 			0.1f,
 			"delay",
 			1.9f
-		}));
+		));
 		this.delay(2f, delegate
 		{
 			// The splash is skipped unless the game is still in its intro when the delay expires.
 			if (this.gameplay.gameState == GameplayLogic.State.INTRO)
 			{
-				this.splash.Splash(base.gameObject.transform, 0.3f, 0.5f);
+				this.splash.Splash(this.transform, 0.3f, 0.5f);
 			}
 		});
 	}
