@@ -131,8 +131,7 @@ public class OnChangePress : MyMgr
             GameObject clone = GameObject.Instantiate(
                 this.pattern.gameObject, this.pattern.gameObject.transform.position, Quaternion.identity) as GameObject;
             clone.transform.parent = this.pattern.transform.parent;
-            TextManager ret;
-            ret = clone.GetComponent<TextManager>();
+            TextManager ret = clone.GetComponent<TextManager>();
             // Index 1 unlocks at 400, matching the bonus in SelectChangeIcon; index k above 1
             // needs pointsStep*(k-1), for example 2500 for index 2.
             if (key == 1)
@@ -158,8 +157,7 @@ public class OnChangePress : MyMgr
             GameObject clone = GameObject.Instantiate(
                 this.pattern.gameObject, this.pattern.gameObject.transform.position, Quaternion.identity) as GameObject;
             clone.transform.parent = this.pattern.transform.parent;
-            TextManager ret;
-            ret = clone.GetComponent<TextManager>();
+            TextManager ret = clone.GetComponent<TextManager>();
             ret.DirectSetText(this.changePress.charactersNames[key] + " selected");
             return ret;
         }

@@ -34,9 +34,9 @@ public class PixelAlign : MyMgr {
             planeY = pixY - pixY % this.pixelPerfect.zoom;
         }
 
-        Vector3 screenCenter = Camera.main.ScreenToWorldPoint(new Vector3(planeX, planeY, 0f));
-        screenCenter.z = this.transform.position.z;
-        this.transform.position = screenCenter;
+        Vector3 world = Camera.main.ScreenToWorldPoint(new Vector3(planeX, planeY, 0f));
+        world.z = this.transform.position.z;
+        this.transform.position = world;
     }
 
     void Awake() {

@@ -46,18 +46,16 @@ public class PointsLogic : MyMgr {
         }
         if (score != 0) {
             this.totalScore += score;
-            MyPrefs.SetInt("mts", (this.totalScore));
+            MyPrefs.SetInt("mts", this.totalScore);
         }
         return ret;
     }
 
     public int GetHighScore() {
-        int ret = this.highScorePts;
-        return ret;
+        return this.highScorePts;
     }
     public int GetTotalScore() {
-        int ret = this.totalScore;
-        return ret;
+        return this.totalScore;
     }
 
     public void Up() {

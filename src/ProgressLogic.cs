@@ -151,15 +151,15 @@ public class ProgressLogic : MyMgr {
     }
 
     public void SetValue(float complete) {
-        Vector3 prev = this.ensureSr().gameObject.transform.localScale;
-        prev.x = Mathf.Clamp01(complete);
-        this.sr.gameObject.transform.localScale = prev;
+        Vector3 scale = this.ensureSr().gameObject.transform.localScale;
+        scale.x = Mathf.Clamp01(complete);
+        this.sr.gameObject.transform.localScale = scale;
 
         // Moves the bar left as it shrinks so its left edge stays still; at half scale it moves
         // back a quarter of the width.
-        float needX = this.defaultX - this.width * (1-prev.x) / 2;
-        Vector3 posX = this.sr.gameObject.transform.position;
-        posX.x = needX;
-        this.sr.gameObject.transform.position = posX;
+        float needX = this.defaultX - this.width * (1-scale.x) / 2;
+        Vector3 pos = this.sr.gameObject.transform.position;
+        pos.x = needX;
+        this.sr.gameObject.transform.position = pos;
     }
 }

@@ -22,11 +22,11 @@ public class SplashMgr : MyMgr {
 		
 		// Only the starting angle is random, stepping in 10 degree units from 30 to 70; there are
 		// always five puffs, 72 degrees apart.
-		int howMany = Mathf.RoundToInt(Random.Range(3f, 7f));
-        float startPos = 10f  * howMany;
+		int steps = Mathf.RoundToInt(Random.Range(3f, 7f));
+        float startAngle = 10f  * steps;
 
         for (int i=0; i<5; i++) {
-            float angle = Mathf.Deg2Rad * (startPos + i * (360/5));
+            float angle = Mathf.Deg2Rad * (startAngle + i * (360/5));
 
             float cos = Mathf.Cos(angle);
             float sin = Mathf.Sin(angle);

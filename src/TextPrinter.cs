@@ -21,17 +21,17 @@ public class TextPrinter : MyMgr {
 	/// <summary>
 	/// Only grows the pool by cloning the child sprite. Clones stay hidden until Set places them.
 	/// </summary>
-	private void ensureCapacity(int textLegth)
+	private void ensureCapacity(int textLength)
 	{
-		int difference = textLegth - renderers.Count;
+		int difference = textLength - renderers.Count;
 		for (int index = 0; index < difference; index ++) 
 		{
-			GameObject temp = (GameObject)Instantiate(sp.gameObject,
+			GameObject clone = (GameObject)Instantiate(sp.gameObject,
 			                                          sp.gameObject.transform.position,
 			                                          sp.gameObject.transform.rotation);
-			temp.transform.parent = transform;
-			temp.renderer.enabled = false;
-			SpriteRenderer sprRenderer = (SpriteRenderer)temp.renderer;
+			clone.transform.parent = transform;
+			clone.renderer.enabled = false;
+			SpriteRenderer sprRenderer = (SpriteRenderer)clone.renderer;
 			sprRenderer.color = color;
 			renderers.Add(sprRenderer);
 		}
