@@ -8,10 +8,10 @@ public class AlignToRight : MyMono {
 		// this puts the right edge flush with the screen.
 		float localMargin = zoom * bounds.extents.x * 100;
 		float x = Screen.width - localMargin;
-		Vector3 backCorner = screenToWorld(x, Screen.height * 0.5f, 0);
-		backCorner.z = this.transform.position.z;
-        backCorner.y = this.transform.position.y;
-		this.transform.position = backCorner;
+		Vector3 world = screenToWorld(x, Screen.height * 0.5f, 0);
+		world.z = this.transform.position.z;
+        world.y = this.transform.position.y;
+		this.transform.position = world;
 	}
 	
 	void Update() {

@@ -4,8 +4,8 @@ public class OnMusic : OnOffSwitcher
 {
 	void Awake ()
 	{
-		action += delegate (bool x,bool instant) {
-			MyMono.Find<AudioSource>("music").mute = !x;
+		action += delegate (bool on,bool instant) {
+			MyMono.Find<AudioSource>("music").mute = !on;
 		};
 	}
 }
